@@ -18,7 +18,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                 switch (binder.Action)
                 {
                     case EncodingAction.Decode:
-                        Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextHtmlDecode, binder.ContentText);
+                        Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextHtmlDecode, binder.RContentText);
                         Progress = 50;
                         var htmlDecodeText = binder.RContentText;
                         if (!htmlDecodeText.StartsWith('%' + "") || !htmlDecodeText.EndsWith('%' + ""))
@@ -33,7 +33,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                         break;
                     case EncodingAction.Encode:
                     default:
-                        Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextHtmlEncode, binder.ContentText);
+                        Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextHtmlEncode, binder.RContentText);
                         Progress = 50;
                         result = Evaluate(binder.RContentText);
                         if (!string.IsNullOrEmpty(result))

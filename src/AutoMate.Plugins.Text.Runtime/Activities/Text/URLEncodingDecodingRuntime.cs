@@ -18,7 +18,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                 switch (binder.Action)
                 {
                     case EncodingAction.Decode:
-                        Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextUrlDecode, binder.ContentText);
+                        Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextUrlDecode, binder.RContentText);
                         Progress = 50;
                         var urlDecodeText = binder.RContentText;
                         if (!urlDecodeText.StartsWith('%' + "") || !urlDecodeText.EndsWith('%' + ""))
@@ -33,7 +33,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                         break;
                     case EncodingAction.Encode:
                     default:
-                        Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextUrlEncode, binder.ContentText);
+                        Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextUrlEncode, binder.RContentText);
                         Progress = 50;
                         result = Evaluate(binder.RContentText);
                         if (!string.IsNullOrEmpty(result))

@@ -57,7 +57,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                         case InsertLocationMode.Beginning:
                         default:
                             string r = content.Insert(0, insert);
-                            UpdateVariable(binder.ResultVariable, r);
+                            UpdateVariable(resultVar, r);
                             break;
                     }
                 }

@@ -1,0 +1,9 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum DateTimePrompt
+    {
+        Date,
+        Time,
+        DateTime
+    }
+}

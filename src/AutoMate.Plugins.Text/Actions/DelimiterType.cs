@@ -1,0 +1,12 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum DelimiterType
+    {
+        Custom,
+        Comma,
+        NewLine,
+        SemiColon,
+        Space,
+        Tab
+    }
+}

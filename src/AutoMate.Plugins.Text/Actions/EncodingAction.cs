@@ -1,0 +1,8 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum EncodingAction
+    {
+        Encode,
+        Decode
+    }
+}

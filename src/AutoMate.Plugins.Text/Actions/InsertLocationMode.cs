@@ -1,0 +1,9 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum InsertLocationMode
+    {
+        Beginning,
+        End,
+        Position
+    }
+}

@@ -1,0 +1,9 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum PadLocationMode
+    {
+        Beginning,
+        End,
+        Embed
+    }
+}

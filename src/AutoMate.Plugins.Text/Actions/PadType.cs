@@ -1,0 +1,8 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum PadType
+    {
+        Repetitive,
+        Repeated
+    }
+}

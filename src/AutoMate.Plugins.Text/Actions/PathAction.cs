@@ -1,0 +1,11 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum PathAction
+    {
+        GetFileName,
+        ChangeExtension,
+        GetDirectoryPath,
+        GetFileNameOnly,
+        GetFileNameExtension
+    }
+}

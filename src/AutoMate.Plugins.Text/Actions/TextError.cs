@@ -1,0 +1,10 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum TextError
+    {
+        GeneralActivityError,
+        InputException,
+        InvalidIndex,
+        InvalidMaxCount
+    }
+}

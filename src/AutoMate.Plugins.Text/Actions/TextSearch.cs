@@ -1,0 +1,10 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum TextSearch
+    {
+        Contains,
+        DoesNotContain,
+        StartsWith,
+        EndsWith
+    }
+}

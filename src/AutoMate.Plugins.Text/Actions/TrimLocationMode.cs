@@ -1,0 +1,9 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum TrimLocationMode
+    {
+        BeginningAndEnd,
+        Beginning,
+        End
+    }
+}

@@ -1,0 +1,11 @@
+namespace AutoMate.Plugins.Text.Actions
+{
+    public enum TrimParametersType
+    {
+        WhiteSpace,
+        NewLines,
+        Spaces,
+        Tabs,
+        User
+    }
+}

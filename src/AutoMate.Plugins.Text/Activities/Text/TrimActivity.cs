@@ -1,0 +1,6 @@
+namespace AutoMate.Plugins.Text.Activities.Text
+{
+    public class TrimActivity
+    {
+    }
+}

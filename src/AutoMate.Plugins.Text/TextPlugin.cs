@@ -1,0 +1,6 @@
+namespace AutoMate.Plugins.Text
+{
+    public class TextPlugin
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the AutoMate host's plug-in runtime (AutoMate.Plugins.Runtime): a plain replacement that lets the plug-in's steps run.
+namespace AutoMate.Plugins.Runtime
+{
+    public class ExecuteArgs
+    {
+        public object Binder { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the AutoMate host's plug-in runtime (AutoMate.Plugins.Runtime): a plain replacement that lets the plug-in's steps run.
+using System;
+
+namespace AutoMate.Plugins.Runtime
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class PluginAttribute : Attribute
+    {
+        public Type DefinedBy { get; set; }
+    }
+}
