@@ -55,6 +55,17 @@ namespace AutoMate.Plugins.Text.Tests
         }
 
         [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ContainsTextGivesAOneBasedIndexInBothModes(bool regex)
+        {
+            ConditionalActivityRuntime step = (ConditionalActivityRuntime)_host.CreateRuntime(typeof(ContainsTextActivity));
+            step.Execute(new ContainsTextBinder { ContentText = "abc", SearchText = "b", IsRegularExpression = regex, IndexVariable = "index" });
+            Assert.True(step.Result);
+            Assert.Equal(2, _host.Variables["index"]);
+        }
+
+        [Theory]
         [InlineData(false, "o", 8, 1)]
         [InlineData(true, "[lo]+", 8, 3)]
         public void FindStartsAtTheGivenInstance(bool regex, string search, int index, int count)
@@ -81,6 +92,8 @@ namespace AutoMate.Plugins.Text.Tests
         }
 
         [Theory]
+        [InlineData(TrimParametersType.WhiteSpace, TrimLocationMode.Beginning, false, null, "  abc  ", "abc  ")]
+        [InlineData(TrimParametersType.WhiteSpace, TrimLocationMode.End, false, null, "  abc  ", "  abc")]
         [InlineData(TrimParametersType.Spaces, TrimLocationMode.Beginning, false, null, "  abc  ", "abc  ")]
         [InlineData(TrimParametersType.Tabs, TrimLocationMode.End, false, null, "\tabc\t\t", "\tabc")]
         [InlineData(TrimParametersType.User, TrimLocationMode.BeginningAndEnd, true, "ab", "ababxab", "x")]

@@ -45,7 +45,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                 System.Text.RegularExpressions.MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(contentText, searchText, options);
                 if (matches.Count > 0)
                 {
-                    foundIndex = matches[0].Index;
+                    foundIndex = matches[0].Index + 1;
                     tempFoundText = matches[0].Value;
                     foundText = true;
                 }

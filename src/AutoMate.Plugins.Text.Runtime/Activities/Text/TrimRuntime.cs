@@ -101,11 +101,11 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                         // we need to set to original value because trim removes the whitespace
                         switch (binder.LocationMode)
                         {
-                            case TrimLocationMode.Beginning:
+                            case TrimLocationMode.End:
                                 result = content.Substring(0, content.IndexOf(result)) + result;
                                 break;
 
-                            case TrimLocationMode.End:
+                            case TrimLocationMode.Beginning:
                                 result = result = result + content.Substring(content.LastIndexOf(result) + result.Length);
                                 break;
 
