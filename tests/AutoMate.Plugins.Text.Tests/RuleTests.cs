@@ -1,24 +1,14 @@
 using System;
-using System.Collections.Generic;
 using AutoMate.Plugins.Runtime;
 using AutoMate.Plugins.Text.Actions;
 using AutoMate.Plugins.Text.Activities.Text;
 using AutoMate.Plugins.Text.Binders.Text;
-using AutoMate.Plugins.Text.Runtime;
 using Xunit;
 
 namespace AutoMate.Plugins.Text.Tests
 {
-    public class RuleTests
+    public class RuleTests : HostTests
     {
-        private readonly TextPluginRuntime _host = new TextPluginRuntime();
-
-        private object Run<TActivity>(object binder, string variable = "result")
-        {
-            _host.CreateRuntime(typeof(TActivity)).Execute(binder);
-            return _host.Variables[variable];
-        }
-
         [Fact]
         public void InvalidNumbersAreRejected()
         {
@@ -41,17 +31,13 @@ namespace AutoMate.Plugins.Text.Tests
         [InlineData("", TextSearch.Contains, "", false)]
         public void ContainsTextAnswersEachSearch(string content, TextSearch action, string search, bool expected)
         {
-            ConditionalActivityRuntime step = (ConditionalActivityRuntime)_host.CreateRuntime(typeof(ContainsTextActivity));
-            step.Execute(new ContainsTextBinder { ContentText = content, SearchText = search, Action = action });
-            Assert.Equal(expected, step.Result);
+            Assert.Equal(expected, Contains(new ContainsTextBinder { ContentText = content, SearchText = search, Action = action }));
         }
 
         [Fact]
         public void ContainsTextHonoursCaseSensitivity()
         {
-            ConditionalActivityRuntime step = (ConditionalActivityRuntime)_host.CreateRuntime(typeof(ContainsTextActivity));
-            step.Execute(new ContainsTextBinder { ContentText = "Hello World", SearchText = "world", IsCaseSensitive = true });
-            Assert.False(step.Result);
+            Assert.False(Contains(new ContainsTextBinder { ContentText = "Hello World", SearchText = "world", IsCaseSensitive = true }));
         }
 
         [Theory]
@@ -59,9 +45,7 @@ namespace AutoMate.Plugins.Text.Tests
         [InlineData(true)]
         public void ContainsTextGivesAOneBasedIndexInBothModes(bool regex)
         {
-            ConditionalActivityRuntime step = (ConditionalActivityRuntime)_host.CreateRuntime(typeof(ContainsTextActivity));
-            step.Execute(new ContainsTextBinder { ContentText = "abc", SearchText = "b", IsRegularExpression = regex, IndexVariable = "index" });
-            Assert.True(step.Result);
+            Assert.True(Contains(new ContainsTextBinder { ContentText = "abc", SearchText = "b", IsRegularExpression = regex, IndexVariable = "index" }));
             Assert.Equal(2, _host.Variables["index"]);
         }
 
@@ -170,16 +154,6 @@ namespace AutoMate.Plugins.Text.Tests
         public void UrlDecodingKeepsPercentSignsOfLiteralText()
         {
             Assert.Equal("50% a b", Run<URLEncodingDecodingActivity>(new URLEncodeDecodeBinder { RContentText = "50%25 a%20b", RResultVariable = "result", Action = EncodingAction.Decode }));
-        }
-
-        private List<object> Loop(LoopTextListBinder binder)
-        {
-            List<object> values = new List<object>();
-            LoopingActivityRuntime loop = (LoopingActivityRuntime)_host.CreateRuntime(typeof(LoopTextListActivity));
-            loop.Body = () => values.Add(_host.Variables["item"]);
-            binder.ResultVariable = "item";
-            loop.Execute(binder);
-            return values;
         }
 
         [Fact]

@@ -1,34 +1,21 @@
-using System.Collections.Generic;
-using AutoMate.Plugins.Runtime;
 using AutoMate.Plugins.Text.Actions;
 using AutoMate.Plugins.Text.Activities.Text;
 using AutoMate.Plugins.Text.Binders.Text;
-using AutoMate.Plugins.Text.Runtime;
 using Xunit;
 
 namespace AutoMate.Plugins.Text.Tests
 {
-    public class StepTests
+    public class StepTests : HostTests
     {
-        private readonly TextPluginRuntime _host = new TextPluginRuntime();
-
         public StepTests()
         {
             _host.Variables["text"] = "Hello World";
         }
 
-        private object Run<TActivity>(object binder, string variable = "result")
-        {
-            _host.CreateRuntime(typeof(TActivity)).Execute(binder);
-            return _host.Variables[variable];
-        }
-
         [Fact]
         public void ContainsTextAnswersAndSetsItsVariables()
         {
-            ConditionalActivityRuntime step = (ConditionalActivityRuntime)_host.CreateRuntime(typeof(ContainsTextActivity));
-            step.Execute(new ContainsTextBinder { ContentText = "%text%", SearchText = "world", FoundTextVariable = "found", IndexVariable = "index" });
-            Assert.True(step.Result);
+            Assert.True(Contains(new ContainsTextBinder { ContentText = "%text%", SearchText = "world", FoundTextVariable = "found", IndexVariable = "index" }));
             Assert.Equal("World", _host.Variables["found"]);
             Assert.Equal(7, _host.Variables["index"]);
         }
@@ -78,11 +65,7 @@ namespace AutoMate.Plugins.Text.Tests
         public void LoopTextListGivesEachValueInOrder()
         {
             _host.Variables["text"] = "b,a,c";
-            List<object> values = new List<object>();
-            LoopingActivityRuntime loop = (LoopingActivityRuntime)_host.CreateRuntime(typeof(LoopTextListActivity));
-            loop.Body = () => values.Add(_host.Variables["item"]);
-            loop.Execute(new LoopTextListBinder { ContentText = "%text%", Delimiter = DelimiterType.Comma, ResultVariable = "item" });
-            Assert.Equal(new object[] { "b", "a", "c" }, values);
+            Assert.Equal(new object[] { "b", "a", "c" }, Loop(new LoopTextListBinder { ContentText = "%text%", Delimiter = DelimiterType.Comma }));
         }
 
         [Fact]
