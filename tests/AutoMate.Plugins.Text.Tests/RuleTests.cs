@@ -73,6 +73,7 @@ namespace AutoMate.Plugins.Text.Tests
         {
             Assert.Equal("b1 b2", Run<ReplaceActivity>(new ReplaceBinder { RContentText = "1a 2a", RFindText = @"(\d)a", ReplaceText = "b$1", IsRegularExpression = true, RResultVariable = "result" }));
             Assert.Equal("12", Run<ReplaceActivity>(new ReplaceBinder { RContentText = "1a 2a", RFindText = @"a\s?", IsRegularExpression = true, RResultVariable = "result" }));
+            Assert.Equal("xb a", Run<ReplaceActivity>(new ReplaceBinder { RContentText = "xa a", RFindText = "(?<=x)a", ReplaceText = "b", IsRegularExpression = true, RResultVariable = "result" }));
         }
 
         [Theory]
@@ -124,6 +125,7 @@ namespace AutoMate.Plugins.Text.Tests
 
         [Theory]
         [InlineData("2", "9", "bc")]
+        [InlineData("2", "3", "bc")]
         [InlineData("4", "", "")]
         public void GetSubstringStopsAtTheEndOfTheText(string start, string length, string expected)
         {
@@ -142,10 +144,16 @@ namespace AutoMate.Plugins.Text.Tests
         }
 
         [Fact]
+        public void PathDropsTheExtensionOfABareFileName()
+        {
+            Assert.Equal("report", Run<PathActivity>(new PathBinder { RPath = "report.txt", RResultVariable = "result", Action = PathAction.ChangeExtension }));
+        }
+
+        [Fact]
         public void EncodingsDecodeWhatTheyEncode()
         {
             _host.Variables["text"] = "a b&<c>";
-            Assert.Equal("a b&<c>", Run<EncodingBase64Activity>(new EncodingBase64Binder { RContentText = "YQAgAGIAJgA8AGMAPgA=", RResultVariable = "result", Action = EncodingAction.Decode }));
+            Assert.Equal("a b&<c>", Run<EncodingBase64Activity>(new EncodingBase64Binder { RContentText = "YSBiJjxjPg==", RResultVariable = "result", Action = EncodingAction.Decode }));
             Assert.Equal("a+b%26%3cc%3e", Run<URLEncodingDecodingActivity>(new URLEncodeDecodeBinder { RContentText = "%text%", RResultVariable = "result" }));
             Assert.Equal("a b&<c>", Run<HTMLEncodingDecodingActivity>(new HTMLEncodeDecodeBinder { RContentText = "a b&amp;&lt;c&gt;", RResultVariable = "result", Action = EncodingAction.Decode }));
         }

@@ -27,10 +27,10 @@ namespace AutoMate.Plugins.Text.Tests
         }
 
         [Fact]
-        public void EncodingBase64EncodesUnicodeBytes()
+        public void EncodingBase64EncodesUtf8Bytes()
         {
             _host.Variables["text"] = "hi";
-            Assert.Equal("aABpAA==", Run<EncodingBase64Activity>(new EncodingBase64Binder { RContentText = "%text%", RResultVariable = "result" }));
+            Assert.Equal("aGk=", Run<EncodingBase64Activity>(new EncodingBase64Binder { RContentText = "%text%", RResultVariable = "result" }));
         }
 
         [Fact]

@@ -12,7 +12,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
         protected override void ExecuteStep(ExecuteArgs args)
         {
             EncodingBase64Binder binder = args.Binder as EncodingBase64Binder;
-            System.Text.UnicodeEncoding encoding = new System.Text.UnicodeEncoding();
+            System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
             string content = Evaluate(binder.RContentText);
             string resultVariable = Evaluate(binder.RResultVariable);
             Progress = 45;

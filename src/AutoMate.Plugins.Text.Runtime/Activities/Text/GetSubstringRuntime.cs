@@ -52,7 +52,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
 
             try
             {
-                if (String.IsNullOrEmpty(passedLength) || length > content.Length)
+                if (String.IsNullOrEmpty(passedLength) || length > content.Length - startPos + 1)
                 {
                     //have to check to make sure the actual content is greater or equal in size to the start position
                     if (!string.IsNullOrEmpty(content) && startPos <= content.Length)

@@ -25,7 +25,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                     case PathAction.ChangeExtension:
                         if (string.IsNullOrWhiteSpace(binder.NewExtension))
                         {
-                            resultText = System.IO.Path.GetDirectoryName(evaluatedPath) + System.IO.Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(evaluatedPath);
+                            resultText = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(evaluatedPath), Path.GetFileNameWithoutExtension(evaluatedPath));
                         }
                         else
                         {

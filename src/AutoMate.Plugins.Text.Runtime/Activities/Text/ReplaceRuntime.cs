@@ -110,7 +110,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                                 if (!string.IsNullOrEmpty(replaceText))
                                 {
                                     // get the replacement string for the matched string
-                                    string r = Regex.Replace(temp, findString, replaceText, opt);
+                                    string r = matches[i].Result(replaceText);
                                     // put that string back into the StringBuilder
                                     stringToBeReplaced.Insert(matchStart, r);
                                     // increase our offset so the next match takes into account the new string
