@@ -97,11 +97,9 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                                     matchStart = matches[i].Index + offset;
                                 }
 
-                                #region get string and remove it for replace
+                                #region remove the matched string for replace
 
-                                // get the string for the replace
-                                string temp = stringToBeReplaced.ToString(matchStart, matches[i].Length);
-                                // remove that string from the StringBuilder since we are replace it
+                                // remove the matched string from the StringBuilder since we are replace it
                                 stringToBeReplaced.Remove(matchStart, matches[i].Length);
 
                                 #endregion
