@@ -15,8 +15,8 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
         {
             TrimBinder binder = (TrimBinder)args.Binder;
             string result = null;
-            char[] resultChars = null;
-            string resultString = null;
+            char[] trimChars = null;
+            string trimString = null;
 
             //get values
             string content = Evaluate(binder.RContentText);
@@ -32,22 +32,22 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                     switch (binder.ParameterType)
                     {
                         case TrimParametersType.NewLines:
-                            resultString = Environment.NewLine;
+                            trimString = Environment.NewLine;
                             break;
 
                         case TrimParametersType.Spaces:
-                            resultChars = new char[] { ' ' };
+                            trimChars = new char[] { ' ' };
                             break;
 
                         case TrimParametersType.Tabs:
-                            resultChars = new char[] { '\t' };
+                            trimChars = new char[] { '\t' };
                             break;
 
                         case TrimParametersType.User:
                             if (binder.Ordered)
-                                resultString = userString;
+                                trimString = userString;
                             else
-                                resultChars = userString.ToCharArray();
+                                trimChars = userString.ToCharArray();
                             break;
 
                         case TrimParametersType.WhiteSpace:
@@ -56,40 +56,40 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                             break;
                     }
 
-                    if (resultChars != null && resultString == null)
+                    if (trimChars != null && trimString == null)
                     {
                         switch (binder.LocationMode)
                         {
                             case TrimLocationMode.Beginning:
-                                result = content.TrimStart(resultChars);
+                                result = content.TrimStart(trimChars);
                                 break;
 
                             case TrimLocationMode.End:
-                                result = content.TrimEnd(resultChars);
+                                result = content.TrimEnd(trimChars);
                                 break;
 
                             case TrimLocationMode.BeginningAndEnd:
                             default:
-                                result = content.Trim(resultChars);
+                                result = content.Trim(trimChars);
                                 break;
                         }
                     }
-                    else if (resultChars == null && resultString != null)
+                    else if (trimChars == null && trimString != null)
                     {
                         switch (binder.LocationMode)
                         {
                             case TrimLocationMode.Beginning:
-                                result = RemoveStringFromBeginning(content, resultString);
+                                result = RemoveStringFromBeginning(content, trimString);
                                 break;
 
                             case TrimLocationMode.End:
-                                result = RemoveStringFromEnd(content, resultString);
+                                result = RemoveStringFromEnd(content, trimString);
                                 break;
 
                             case TrimLocationMode.BeginningAndEnd:
                             default:
-                                result = RemoveStringFromBeginning(content, resultString);
-                                result = RemoveStringFromEnd(result, resultString);
+                                result = RemoveStringFromBeginning(content, trimString);
+                                result = RemoveStringFromEnd(result, trimString);
                                 break;
                         }
                     }
@@ -106,7 +106,7 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                                 break;
 
                             case TrimLocationMode.Beginning:
-                                result = result = result + content.Substring(content.LastIndexOf(result) + result.Length);
+                                result = result + content.Substring(content.LastIndexOf(result) + result.Length);
                                 break;
 
                             case TrimLocationMode.BeginningAndEnd:
