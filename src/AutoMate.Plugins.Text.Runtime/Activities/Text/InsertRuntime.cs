@@ -38,26 +38,24 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                     switch (binder.LocationMode)
                     {
                         case InsertLocationMode.End:
-                            string e = content + insert;
-                            UpdateVariable(resultVar, e);
+                            UpdateVariable(resultVar, content + insert);
                             break;
                         case InsertLocationMode.Position:
                             int pos = position - 1;
-                            string p = string.Empty;
+                            string result = string.Empty;
                             if (pos > content.Length)
                             {
-                                p = content + insert;
+                                result = content + insert;
                             }
                             else
                             {
-                                p = content.Insert(pos, insert);
+                                result = content.Insert(pos, insert);
                             }
-                            UpdateVariable(resultVar, p);
+                            UpdateVariable(resultVar, result);
                             break;
                         case InsertLocationMode.Beginning:
                         default:
-                            string r = content.Insert(0, insert);
-                            UpdateVariable(resultVar, r);
+                            UpdateVariable(resultVar, content.Insert(0, insert));
                             break;
                     }
                 }

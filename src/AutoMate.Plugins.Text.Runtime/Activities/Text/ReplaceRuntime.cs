@@ -108,11 +108,11 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                                 if (!string.IsNullOrEmpty(replaceText))
                                 {
                                     // get the replacement string for the matched string
-                                    string r = matches[i].Result(replaceText);
+                                    string replacement = matches[i].Result(replaceText);
                                     // put that string back into the StringBuilder
-                                    stringToBeReplaced.Insert(matchStart, r);
+                                    stringToBeReplaced.Insert(matchStart, replacement);
                                     // increase our offset so the next match takes into account the new string
-                                    offset += r.Length - matches[i].Length;
+                                    offset += replacement.Length - matches[i].Length;
                                 }
                                 else
                                 {
