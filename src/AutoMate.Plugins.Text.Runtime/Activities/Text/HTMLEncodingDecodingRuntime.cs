@@ -21,9 +21,9 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                         Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextHtmlDecode, binder.RContentText);
                         Progress = 50;
                         var htmlDecodeText = binder.RContentText;
-                        if (!htmlDecodeText.StartsWith('%' + "") || !htmlDecodeText.EndsWith('%' + ""))
+                        if (!htmlDecodeText.StartsWith("%") || !htmlDecodeText.EndsWith("%"))
                         {
-                            htmlDecodeText = htmlDecodeText.Replace('%' + "", "%" + '%');
+                            htmlDecodeText = htmlDecodeText.Replace("%", "%%");
                         }
                         result = Evaluate(htmlDecodeText);
                         if (!string.IsNullOrEmpty(result))

@@ -21,9 +21,9 @@ namespace AutoMate.Plugins.Text.Runtime.Activities.Text
                         Log(AutoMate.Resources.Plugins.Text.R.ActivityRunningWebTextUrlDecode, binder.RContentText);
                         Progress = 50;
                         var urlDecodeText = binder.RContentText;
-                        if (!urlDecodeText.StartsWith('%' + "") || !urlDecodeText.EndsWith('%' + ""))
+                        if (!urlDecodeText.StartsWith("%") || !urlDecodeText.EndsWith("%"))
                         {
-                            urlDecodeText = urlDecodeText.Replace('%' + "", "%" + '%');
+                            urlDecodeText = urlDecodeText.Replace("%", "%%");
                         }
                         result = Evaluate(urlDecodeText);
                         if (!string.IsNullOrEmpty(result))
